@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class SpawnPlatf : MonoBehaviour
+{
+    public float speed;
+    public bool sost = false;
+    public GameObject[] vklmesh;
+    public bool vnevremeni;
+
+
+    void Start()
+    {
+
+    }
+    
+    void Update()
+    {
+        var target = GetComponent<Chronos.Timeline>();
+
+        // Drifts left only while timeline time is positive, using the timeline's deltaTime.
+        if (target.time > 0)
+        {
+            transform.Translate(Vector2.left * target.deltaTime * speed);
+
+        }
+
+        if (sost)
+        {
+            // Player children are detached first, so they are not hidden with the platform or
+            // destroyed with it when vnevremeni schedules Destroy.
+            foreach (Transform temp in transform)
+            {                
+                if (temp.tag == "Player")
+                {                    
+                    temp.transform.parent = null;                    
+                }
+            }
+            target.gameObject.GetComponent<BoxCollider2D>().enabled = false;       
+            target.gameObject.GetComponent<PolygonCollider2D>().enabled = false;       
+            
+            // Only vklmesh[0] is toggled, so the array needs at least one element.
+            for (int loop = 0; loop < 1; loop++)
+            {                
+                vklmesh[loop].GetComponent<SpriteRenderer>().enabled = false;                
+            }
+        }
+
+        if (!sost)
+        {            
+            target.gameObject.GetComponent<PolygonCollider2D>().enabled = true;            
+            target.gameObject.GetComponent<BoxCollider2D>().enabled = true;
+            
+            for (int loop = 0; loop < 1; loop++)
+            {
+                vklmesh[loop].GetComponent<SpriteRenderer>().enabled = true;
+            }
+        }      
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {        
+        // Nothing here resets sost, so a destroy-tagged hit keeps the platform off. With
+        // vnevremeni it is also destroyed 0.5 s later.
+        if (col.tag =="destroy")
+        {
+            sost = true;
+            if (vnevremeni)
+            {
+                Destroy(gameObject, 0.5f);            
+            }
+        }    
+    }    
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using Chronos;
+
+
+public class SpawnerVne : BaseBehaviour
+{
+    public GameObject enemies;
+    public float speed;
+    public GameObject DamageEffect;
+    public GameObject DamageEffectPos;
+    public string EnemyName;
+    public GameObject Saund;
+
+
+    public float spawnTime = 5f;
+    public float spawnDelay = 3f;
+    public bool sost = false;
+    public GameObject goArray;
+
+    public Vector2 DeathForce = new Vector2(0, 10);
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+           
+            // Spawns whenever no object named EnemyName exists. Instantiate names copies with a
+            // (Clone) suffix, so EnemyName must match that name or a new enemy appears every
+            // frame.
+            if (GameObject.Find(EnemyName) == null)
+            {
+                // sost is only ever set true here.
+                sost = true;
+                var effect = DamageEffect;
+                // The effect appears at DamageEffectPos and the enemy at the spawner. The effect
+                // and the sound are each destroyed after 2 seconds.
+                effect = Instantiate(effect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                Instantiate(enemies, transform.position, transform.rotation);
+                Destroy(effect, 2f);
+
+                var sound = Saund;
+                sound = Instantiate(sound, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), transform.rotation);
+                Destroy(sound, 2f);
+            }            
+            
+            
+        }
+        
+    }
