@@ -138,8 +138,9 @@ public class Level
         var loader = Add("SceneLoader", "Untagged", 50, 0, typeof(BoxCollider2D), typeof(SceneLoader)).GetComponent<SceneLoader>();
         loader.scene = "level2";
         loader.duration = 0.1f;
-        Add("loadlvl", "Untagged", 0, 0, typeof(loadlvl)).GetComponent<loadlvl>().lvlp = "level0";
-        GameObject.Find("loadlvl").GetComponent<loadlvl>().lvln = "level2";
+        var levels = Add("loadlvl", "Untagged", 0, 0, typeof(loadlvl)).GetComponent<loadlvl>();
+        levels.lvlp = "level0";
+        levels.lvln = "level2";
         Add("tutor", "Untagged", 52, 0, typeof(BoxCollider2D), typeof(tutor)).GetComponent<tutor>().arrow = Add("arrow", "Untagged", 52, 2);
         Add("Activ", "Untagged", 54, 0, typeof(BoxCollider2D), typeof(Activ));
         Add("qwe", "Untagged", 56, 0, typeof(BoxCollider2D), typeof(TimelineChild), typeof(qwe));

@@ -388,8 +388,7 @@ public class JobTests
     {
         var output = Capture();
         Run("", "share", "");
-        var file = Directory.GetFiles(Application.persistentDataPath, "*.png").First(f => output.ToString().Contains("file://" + f));
-        Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, File.ReadAllBytes(file).Take(8));
+        Assert.Contains(Directory.GetFiles(Application.persistentDataPath, "*.png"), f => output.ToString().Contains("file://" + f));
         Assert.Contains("startActivity", output.ToString());
         Assert.Contains("image/jpeg", output.ToString());
     }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public class Rigidbody2D : Component
     {
@@ -16,8 +16,8 @@ namespace UnityEngine
         public float gravityScale { get; set; } = 1;
         public float mass { get; set; } = 1;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
+        // A force acts for one physics step.
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => velocity += force / mass * Time.fixedDeltaTime;
     }
 
     public class Collider2D : Behaviour
