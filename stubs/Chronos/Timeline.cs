@@ -32,20 +32,22 @@ namespace Chronos
             {
                 var before = current;
                 current = value;
-                for (int i = occurrences.Count - 1; i >= 0 && value < before; i--)
-                    if (occurrences[i].done && value < occurrences[i].time)
-                    {
-                        occurrences[i].done = false;
-                        occurrences[i].backward();
-                        if (!occurrences[i].repeatable)
-                            occurrences.RemoveAt(i);
-                    }
-                foreach (var occurrence in occurrences.ToArray())
-                    if (value > before && !occurrence.done && occurrence.time <= value)
-                    {
-                        occurrence.done = true;
-                        occurrence.forward();
-                    }
+                if (value < before)
+                    for (int i = occurrences.Count - 1; i >= 0; i--)
+                        if (occurrences[i].done && value < occurrences[i].time)
+                        {
+                            occurrences[i].done = false;
+                            occurrences[i].backward();
+                            if (!occurrences[i].repeatable)
+                                occurrences.RemoveAt(i);
+                        }
+                if (value > before)
+                    foreach (var occurrence in occurrences.ToArray())
+                        if (!occurrence.done && occurrence.time <= value)
+                        {
+                            occurrence.done = true;
+                            occurrence.forward();
+                        }
             }
         }
 
