@@ -28,19 +28,14 @@ public class Level
         var prefabs = Add("prefabs", "Untagged", 0, 0);
         prefabs.SetActive(false);
         var slowring = Add("slowring", "ring", 0, 0, typeof(CircleCollider2D), typeof(ringPlatf));
-        var enemy = Add("vrag", "vrag", 0, 0, typeof(Timeline), typeof(BoxCollider2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(vragi));
-        var enemyVne = Add("vragVne", "vragVne", 0, 0, typeof(Timeline), typeof(BoxCollider2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(vragi));
+        var enemy = Enemy("vrag", "vrag", 0);
+        var enemyVne = Enemy("vragVne", "vragVne", 0);
         enemyVne.GetComponent<Timeline>().globalClockKey = "vnevremeni";
         enemyVne.GetComponent<vragi>().vnevremeni = true;
         var effect = Add("effect", "Untagged", 0, 0, typeof(ParticleSystem));
         var sound = Add("sound", "Untagged", 0, 0, typeof(AudioSource));
         foreach (var prefab in new[] { slowring, enemy, enemyVne, effect, sound })
             prefab.transform.parent = prefabs.transform;
-        foreach (var walker in new[] { enemy, enemyVne })
-        {
-            walker.GetComponent<vragi>().speed = 1;
-            walker.GetComponent<vragi>().otskok = 5;
-        }
 
         var contener = Add("Contener", "Untagged", 0, 0, typeof(Animator), typeof(Contener));
         contener.GetComponent<Contener>().persq = Add("persq", "Untagged", 0, 0);
@@ -101,9 +96,7 @@ public class Level
         platform.GetComponent<SpawnPlatf>().vklmesh = new[] { Add("mesh", "Untagged", 26, 0, typeof(SpriteRenderer)) };
         platform.GetComponent<SpawnPlatf>().vklmesh[0].transform.parent = platform.transform;
 
-        var walkerInScene = Add("vragi", "vrag", 30, 0, typeof(Timeline), typeof(BoxCollider2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(vragi)).GetComponent<vragi>();
-        walkerInScene.speed = 1;
-        walkerInScene.otskok = 5;
+        Enemy("vragi", "vrag", 30);
         Add("turn0", "0", 28, 0, typeof(BoxCollider2D));
         Add("turn180", "180", 34, 0, typeof(BoxCollider2D));
         Add("killzone", "destroy", 36, 0, typeof(BoxCollider2D));
@@ -162,6 +155,15 @@ public class Level
             if (obj.AddComponent(type) is Timeline timeline)
                 timeline.globalClockKey = "Group B";
         return obj;
+    }
+
+    // A patrolling enemy that walks one unit a second and bounces the player up at 5.
+    static GameObject Enemy(string name, string tag, float x)
+    {
+        var enemy = Add(name, tag, x, 0, typeof(Timeline), typeof(BoxCollider2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(vragi));
+        enemy.GetComponent<vragi>().speed = 1;
+        enemy.GetComponent<vragi>().otskok = 5;
+        return enemy;
     }
 
     static GameObject Hidden(string name)
