@@ -35,6 +35,7 @@ public class share : MonoBehaviour {
         
         // convert texture to PNG
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         
         // save our image
         string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");

@@ -28,7 +28,8 @@ public class yadro : MonoBehaviour {
 
             if (sost)
             {
-                Laser.gameObject.GetComponent<CircleCollider2D>().enabled = false;
+                // The collider stays on while hidden, so a later hit can show the projectile again.
+                Laser.gameObject.GetComponent<CircleCollider2D>().enabled = true;
                 // Only obj[0] is switched; obj must hold at least one element.
                 for (var i = 0; i < 1; i++)
                 {

@@ -66,6 +66,8 @@ public class JobTests
         Assert.True(Clock("vnevremeni").paused);
         Assert.True(character.dethcamera.activeSelf && character.detharrow.activeSelf);
         Assert.True(level.player.GetComponent<Rigidbody2D>().isKinematic);
+        Run("part player " + killer, "touch player " + killer, "");
+        Assert.True(Clock("vnevremeni").paused);
     }
 
     [Fact]
@@ -123,8 +125,12 @@ public class JobTests
     [Fact]
     public void TrailLeavesFadingGhosts()
     {
-        Run("wait 4");
+        Run("touch player SpawnPlatf", "wait 4");
         var ghost = GameObject.Find("player(Clone)");
+        var left = ghost.transform.position;
+        Run("");
+        Assert.Equal(left, ghost.transform.position);
+        Assert.NotEqual(left, level.player.transform.position);
         Assert.Equal(0.15f, ghost.GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(1, ghost.GetComponent<SpriteRenderer>().sortingOrder);
         Assert.False(ghost.GetComponent<PlatformerCharacter2D>().enabled || ghost.GetComponent<Trail>().enabled || ghost.GetComponent<Timeline>().enabled);
@@ -304,10 +310,10 @@ public class JobTests
         var ball = Get<yadro>("yadro").obj[0];
         Run("wait 5");
         Assert.True(GameObject.Find("yadro").transform.position.x < 46);
-        Run("touch yadro killzone", "touch yadro vragi", "");
-        Assert.True(ball.activeSelf && Get<CircleCollider2D>("yadro").enabled);
         Run("touch yadro killzone", "");
-        Assert.False(ball.activeSelf || Get<CircleCollider2D>("yadro").enabled);
+        Assert.False(ball.activeSelf);
+        Run("touch yadro vragi", "");
+        Assert.True(ball.activeSelf);
     }
 
     [Fact]

@@ -125,7 +125,7 @@ namespace UnityStandardAssets._2D
 				m_Anim.SetFloat("Speed", Mathf.Abs(move));
 
 				// Передвижение по силе.
-				timeline.rigidbody2D.velocity = new Vector2(move * m_MaxSpeed, m_Rigidbody2D.velocity.y);
+				timeline.rigidbody2D.velocity = new Vector2(move * m_MaxSpeed, timeline.rigidbody2D.velocity.y);
 
 			}
 
@@ -185,11 +185,11 @@ namespace UnityStandardAssets._2D
 			if (col.tag == "hand")
 			{
 				var mainClock = Timekeeper.instance.Clock("Group B");
-				// Group B time drops to 0.0001 of normal within 0.01 seconds. The vnevremeni clock
-				// is toggled rather than paused outright, so a second deadly touch resumes it.
+				// Group B time drops to 0.0001 of normal within 0.01 seconds, and the vnevremeni
+				// clock is paused until a rewind starts it again.
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
 				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = !mainClock1.paused;
+				mainClock1.paused = true;
 				RB = true;
 			}
 			if (col.tag == "destroy pers")
@@ -197,7 +197,7 @@ namespace UnityStandardAssets._2D
 				var mainClock = Timekeeper.instance.Clock("Group B");
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
 				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = !mainClock1.paused;
+				mainClock1.paused = true;
 				RB = true;
 			}
 			if (col.tag == "vragVne")
@@ -205,7 +205,7 @@ namespace UnityStandardAssets._2D
 				var mainClock = Timekeeper.instance.Clock("Group B");
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
 				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = !mainClock1.paused;
+				mainClock1.paused = true;
 				RB = true;
 			}
 			if (col.tag == "key")
