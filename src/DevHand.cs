@@ -20,14 +20,14 @@ public class DevHand : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var Laser = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
 
-        if (Laser.time > 0)
+        if (timeline.time > 0)
         {
             if (vneveremeni == false)
             {
                 // Driven by timeline time, so rewinding retraces the path exactly.
-                float time = Mathf.PingPong(Laser.time * speed, 1.0f);
+                float time = Mathf.PingPong(timeline.time * speed, 1.0f);
                 transform.position = Vector3.Lerp(startMarker.position, endMarker.position, time);
 
             }

@@ -12,20 +12,20 @@ public class Niz : MonoBehaviour
 
     void FixedUpdate()
     {
-        var target = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
               
         // Moves only while timeline time is positive. kn must carry a laver, and its state picks
         // up or down.
-        if (target.time > 0)
+        if (timeline.time > 0)
         {
             if (kn.GetComponent<laver>().sost)
             {
                 // The timeline's fixedDeltaTime makes the speed follow this object's clock.
-                transform.Translate(Vector2.up * target.fixedDeltaTime * speed);
+                transform.Translate(Vector2.up * timeline.fixedDeltaTime * speed);
             }
             if (!kn.GetComponent<laver>().sost)
             {
-                transform.Translate(Vector2.down * target.fixedDeltaTime * speed);
+                transform.Translate(Vector2.down * timeline.fixedDeltaTime * speed);
             }
         }       
     }

@@ -15,12 +15,12 @@ public class SpawnPlatf : MonoBehaviour
     
     void Update()
     {
-        var target = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
 
         // Drifts left only while timeline time is positive, using the timeline's deltaTime.
-        if (target.time > 0)
+        if (timeline.time > 0)
         {
-            transform.Translate(Vector2.left * target.deltaTime * speed);
+            transform.Translate(Vector2.left * timeline.deltaTime * speed);
 
         }
 
@@ -35,8 +35,8 @@ public class SpawnPlatf : MonoBehaviour
                     temp.transform.parent = null;                    
                 }
             }
-            target.gameObject.GetComponent<BoxCollider2D>().enabled = false;       
-            target.gameObject.GetComponent<PolygonCollider2D>().enabled = false;       
+            timeline.gameObject.GetComponent<BoxCollider2D>().enabled = false;       
+            timeline.gameObject.GetComponent<PolygonCollider2D>().enabled = false;       
             
             // Only vklmesh[0] is toggled, so the array needs at least one element.
             for (int loop = 0; loop < 1; loop++)
@@ -47,8 +47,8 @@ public class SpawnPlatf : MonoBehaviour
 
         if (!sost)
         {            
-            target.gameObject.GetComponent<PolygonCollider2D>().enabled = true;            
-            target.gameObject.GetComponent<BoxCollider2D>().enabled = true;
+            timeline.gameObject.GetComponent<PolygonCollider2D>().enabled = true;            
+            timeline.gameObject.GetComponent<BoxCollider2D>().enabled = true;
             
             for (int loop = 0; loop < 1; loop++)
             {

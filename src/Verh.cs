@@ -12,20 +12,20 @@ public class Verh : MonoBehaviour
 
     void FixedUpdate()
     {
-        var target = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
 
         // Moves only while timeline time is positive. kn must carry a laver, and its state picks
         // left or right.
-        if (target.time > 0)
+        if (timeline.time > 0)
         {
             if (kn.GetComponent<laver>().sost)
             {
                 // The timeline's fixedDeltaTime makes the speed follow this object's clock.
-                transform.Translate(Vector2.left * target.fixedDeltaTime * speed);
+                transform.Translate(Vector2.left * timeline.fixedDeltaTime * speed);
             }
             if (!kn.GetComponent<laver>().sost)
             {
-                transform.Translate(Vector2.right * target.fixedDeltaTime * speed);
+                transform.Translate(Vector2.right * timeline.fixedDeltaTime * speed);
             }
         }
     }

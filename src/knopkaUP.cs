@@ -19,23 +19,23 @@ public class knopkaUP : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        var Pool = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
         // Clamps negative timeline time, so the platform is never rewound past its start.
-        if(Pool.time < 0)
+        if(timeline.time < 0)
         {
-            Pool.time = 0;
+            timeline.time = 0;
         }
-        if (Pool.time > 0)
+        if (timeline.time > 0)
         {
             // kn must carry a laver component or this throws.
             if (kn.GetComponent<laver>().sost == true)
             {
                 // MoveTowards never overshoots, so the platform stops exactly on the marker.
-                gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, endMarker.position, speed * Pool.deltaTime);
+                gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, endMarker.position, speed * timeline.deltaTime);
             }
             if (kn.GetComponent<laver>().sost == false)
             {
-                gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, startMarker.position, speed * Pool.deltaTime);
+                gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, startMarker.position, speed * timeline.deltaTime);
             }
         }
     }

@@ -21,15 +21,15 @@ public class qwe : MonoBehaviour
             sost = true;
         }
 
-        var target = GetComponent<Chronos.TimelineChild>();        
+        var timelineChild = GetComponent<Chronos.TimelineChild>();        
         if (sost)
         {
-            target.gameObject.GetComponent<BoxCollider2D>().enabled = false;  
+            timelineChild.gameObject.GetComponent<BoxCollider2D>().enabled = false;  
         }
 
         if (!sost)
         {
-            target.gameObject.GetComponent<BoxCollider2D>().enabled = true;  
+            timelineChild.gameObject.GetComponent<BoxCollider2D>().enabled = true;  
         }
     }
 }

@@ -31,23 +31,23 @@ public class vragi : MonoBehaviour {
     {
       
         // Fetched every frame; the object must carry a Chronos Timeline or this throws.
-        var Laser = GetComponent<Chronos.Timeline>();
+        var timeline = GetComponent<Chronos.Timeline>();
 
         // While time is rewinding or stopped at zero nothing here runs, so movement and death
         // timers freeze.
-        if (Laser.time > 0)
+        if (timeline.time > 0)
         {
             if(sost)
             {
                 // Flipping localScale.x mirrors the sprite and all children, including a carried
                 // key.
                 gameObject.transform.localScale = new Vector3(-1, 1, 1);
-                transform.Translate(Vector2.left * Laser.deltaTime * speed);
+                transform.Translate(Vector2.left * timeline.deltaTime * speed);
             }
             if (!sost)
             {
                 gameObject.transform.localScale = new Vector3(1, 1, 1);
-                transform.Translate(Vector2.right * Laser.deltaTime * speed);
+                transform.Translate(Vector2.right * timeline.deltaTime * speed);
             }
             if (DeathSost)
             {
@@ -69,8 +69,8 @@ public class vragi : MonoBehaviour {
                 timer += 0.1f;
                 if (timer < 0.5f)
                 {
-                    Laser.gameObject.GetComponent<BoxCollider2D>().enabled = false;
-                    Laser.gameObject.GetComponent<CircleCollider2D>().enabled = false;
+                    timeline.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+                    timeline.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                 }
                 // Death and alive timers reset each other, so each counts only frames spent in its
                 // own state.
@@ -86,8 +86,8 @@ public class vragi : MonoBehaviour {
                 }
                 // Colliders come back every frame while alive, which undoes any rewind back past
                 // the moment of death.
-                Laser.gameObject.GetComponent<CircleCollider2D>().enabled = true;
-                Laser.gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                timeline.gameObject.GetComponent<CircleCollider2D>().enabled = true;
+                timeline.gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 timer = 0;
             }
         }

@@ -20,16 +20,16 @@ public class yadro : MonoBehaviour {
 	void FixedUpdate () 
     {
         // Needs a Chronos Timeline on the same object.
-        var Laser = GetComponent<Chronos.Timeline>();
-        if (Laser.time > 0)
+        var timeline = GetComponent<Chronos.Timeline>();
+        if (timeline.time > 0)
         {
             // Uses the timeline's deltaTime, so it slows or stops along with this object's clock.
-            transform.Translate(Vector2.left * Laser.deltaTime * speed);
+            transform.Translate(Vector2.left * timeline.deltaTime * speed);
 
             if (sost)
             {
                 // The collider stays on while hidden, so a later hit can show the projectile again.
-                Laser.gameObject.GetComponent<CircleCollider2D>().enabled = true;
+                timeline.gameObject.GetComponent<CircleCollider2D>().enabled = true;
                 // Only obj[0] is switched; obj must hold at least one element.
                 for (var i = 0; i < 1; i++)
                 {
@@ -39,7 +39,7 @@ public class yadro : MonoBehaviour {
 
             if (!sost)
             {
-                Laser.gameObject.GetComponent<CircleCollider2D>().enabled = true;
+                timeline.gameObject.GetComponent<CircleCollider2D>().enabled = true;
                 for (var i = 0; i < 1; i++)
                 {
                     obj[i].SetActive(true);
