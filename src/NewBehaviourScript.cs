@@ -13,13 +13,13 @@ public class NewBehaviourScript : MonoBehaviour
     {
         // These names must match clocks defined on the scene's Timekeeper. They are looked up
         // every frame.
-        var target = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Group B");
-        var target1 = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("vnevremeni");
+        var mainClock = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Group B");
+        var vnevremeniClock = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("vnevremeni");
         if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("esc") && !pause)
         {
             pause = true;
-            target.LerpTimeScale(1, 0.01f, false);
-            target1.LerpTimeScale(1, 0.01f, false);
+            mainClock.LerpTimeScale(1, 0.01f, false);
+            vnevremeniClock.LerpTimeScale(1, 0.01f, false);
             Debug.Log("ddd1");
         }
 
@@ -30,8 +30,8 @@ public class NewBehaviourScript : MonoBehaviour
             Debug.Log("ddd");
             // The targets are near zero rather than zero, reached over 0.01 seconds. The two
             // clocks get different values.
-            target.LerpTimeScale(0.00001f, 0.01f, false);
-            target1.LerpTimeScale(0.0001f, 0.01f, false);
+            mainClock.LerpTimeScale(0.00001f, 0.01f, false);
+            vnevremeniClock.LerpTimeScale(0.0001f, 0.01f, false);
         }
     }
 }

@@ -68,8 +68,8 @@ public class timeYpr : MonoBehaviour {
 
 
             // Unpauses the "vnevremeni" clock whenever a rewind begins.
-            Clock Group = Timekeeper.instance.Clock("vnevremeni");
-            Group.paused = false;
+            Clock vnevremeniClock = Timekeeper.instance.Clock("vnevremeni");
+            vnevremeniClock.paused = false;
 
         }
 

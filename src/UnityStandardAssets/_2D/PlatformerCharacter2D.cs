@@ -188,24 +188,24 @@ namespace UnityStandardAssets._2D
 				// Group B time drops to 0.0001 of normal within 0.01 seconds, and the vnevremeni
 				// clock is paused until a rewind starts it again.
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
-				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = true;
+				var vnevremeniClock = Timekeeper.instance.Clock("vnevremeni");
+				vnevremeniClock.paused = true;
 				RB = true;
 			}
 			if (col.tag == "destroy pers")
             {
 				var mainClock = Timekeeper.instance.Clock("Group B");
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
-				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = true;
+				var vnevremeniClock = Timekeeper.instance.Clock("vnevremeni");
+				vnevremeniClock.paused = true;
 				RB = true;
 			}
 			if (col.tag == "vragVne")
 			{
 				var mainClock = Timekeeper.instance.Clock("Group B");
 				mainClock.LerpTimeScale(0.0001f, 0.01f);
-				var mainClock1 = Timekeeper.instance.Clock("vnevremeni");
-				mainClock1.paused = true;
+				var vnevremeniClock = Timekeeper.instance.Clock("vnevremeni");
+				vnevremeniClock.paused = true;
 				RB = true;
 			}
 			if (col.tag == "key")
