@@ -28,11 +28,11 @@ public class SpawnPlatf : MonoBehaviour
         {
             // Player children are detached first, so they are not hidden with the platform or
             // destroyed with it when vnevremeni schedules Destroy.
-            foreach (Transform temp in transform)
+            foreach (Transform child in transform)
             {                
-                if (temp.tag == "Player")
+                if (child.tag == "Player")
                 {                    
-                    temp.transform.parent = null;                    
+                    child.transform.parent = null;                    
                 }
             }
             timeline.gameObject.GetComponent<BoxCollider2D>().enabled = false;       

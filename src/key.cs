@@ -115,9 +115,9 @@ public class key : MonoBehaviour {
 
         }
     }
-    void OnTriggerExit2D(Collider2D parant)
+    void OnTriggerExit2D(Collider2D obj)
     {
-        if (parant.tag == "Player")
+        if (obj.tag == "Player")
         {
 
         }

@@ -95,9 +95,9 @@ public class key1 : MonoBehaviour {
 
         }
     }
-    void OnTriggerExit2D(Collider2D parant)
+    void OnTriggerExit2D(Collider2D obj)
     {
-        if (parant.tag == "Player")
+        if (obj.tag == "Player")
         {
 
         }

@@ -31,9 +31,9 @@ public class tutor : MonoBehaviour {
             sost = true;
         }
     }
-    void OnTriggerExit2D(Collider2D parant)
+    void OnTriggerExit2D(Collider2D obj)
     {
-        if (parant.tag == "Player")
+        if (obj.tag == "Player")
         {
             sost = false;
         }
