@@ -40,12 +40,10 @@ public class Spawner : BaseBehaviour
             time.Do<GameObject>(true,
                 () =>
                 {
-                    var effect = DamageEffect;
-                    effect = Instantiate(effect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
                     Destroy(effect, 2f);
 
-                    var sound = Saund;
-                    sound = Instantiate(sound, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var sound = Instantiate(Saund, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
                     Destroy(sound, 2f);
 
                     return Instantiate(enemies[enemyIndex], transform.position, transform.rotation);
@@ -53,8 +51,7 @@ public class Spawner : BaseBehaviour
                 },
                 (GameObject enemy) =>
                 {
-                    var effect = DamageEffect;
-                    effect = Instantiate(effect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
                     Destroy(effect, 2f);
 
                     var sound = Saund;

@@ -34,15 +34,13 @@ public class SpawnerVne : BaseBehaviour
             {
                 // sost is only ever set true here.
                 sost = true;
-                var effect = DamageEffect;
                 // The effect appears at DamageEffectPos and the enemy at the spawner. The effect
                 // and the sound are each destroyed after 2 seconds.
-                effect = Instantiate(effect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
                 Instantiate(enemies, transform.position, transform.rotation);
                 Destroy(effect, 2f);
 
-                var sound = Saund;
-                sound = Instantiate(sound, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), transform.rotation);
+                var sound = Instantiate(Saund, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), transform.rotation);
                 Destroy(sound, 2f);
             }            
             

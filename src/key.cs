@@ -25,9 +25,6 @@ public class key : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        // global and timeline are looked up but never read here.
-        var global = Timekeeper.instance.Clock("Group B");
-        var timeline = GetComponent<Timeline>();
 
 
         

@@ -21,8 +21,6 @@ public class key1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        var global = Timekeeper.instance.Clock("Group B");
-        var timeline = GetComponent<Timeline>();
 
 
         

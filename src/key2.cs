@@ -23,8 +23,6 @@ public class key2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        var global = Timekeeper.instance.Clock("Group B");
-        var timeline = GetComponent<Timeline>();
 
 
         

@@ -58,7 +58,6 @@ namespace UnityStandardAssets._2D
 		}
 		private void FixedUpdate()
 		{
-			GlobalClock clock = Timekeeper.instance.Clock("Group B");
 			Timeline timeline = GetComponent<Timeline>();
 			m_Grounded = false;
 
@@ -109,7 +108,6 @@ namespace UnityStandardAssets._2D
 		{
 
 
-			GlobalClock clock = Timekeeper.instance.Clock("Group B");
 			Timeline timeline = GetComponent<Timeline>();
 			
 
