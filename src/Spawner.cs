@@ -40,10 +40,10 @@ public class Spawner : BaseBehaviour
             time.Do<GameObject>(true,
                 () =>
                 {
-                    var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var effect = Instantiate(DamageEffect, DamageEffectPos.transform.position, transform.rotation);
                     Destroy(effect, 2f);
 
-                    var sound = Instantiate(Saund, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var sound = Instantiate(Saund, DamageEffectPos.transform.position, transform.rotation);
                     Destroy(sound, 2f);
 
                     return Instantiate(enemies[enemyIndex], transform.position, transform.rotation);
@@ -51,12 +51,11 @@ public class Spawner : BaseBehaviour
                 },
                 (GameObject enemy) =>
                 {
-                    var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                    var effect = Instantiate(DamageEffect, DamageEffectPos.transform.position, transform.rotation);
                     Destroy(effect, 2f);
 
-                    var sound = Saund;
                     // The undo sound plays at the spawner itself, not at DamageEffectPos.
-                    sound = Instantiate(sound, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), transform.rotation);
+                    var sound = Instantiate(Saund, gameObject.transform.position, transform.rotation);
                     Destroy(sound, 2f);
 
                     Destroy(enemy);                   

@@ -36,11 +36,11 @@ public class SpawnerVne : BaseBehaviour
                 sost = true;
                 // The effect appears at DamageEffectPos and the enemy at the spawner. The effect
                 // and the sound are each destroyed after 2 seconds.
-                var effect = Instantiate(DamageEffect, new Vector3(DamageEffectPos.transform.position.x, DamageEffectPos.transform.position.y, DamageEffectPos.transform.position.z), transform.rotation);
+                var effect = Instantiate(DamageEffect, DamageEffectPos.transform.position, transform.rotation);
                 Instantiate(enemies, transform.position, transform.rotation);
                 Destroy(effect, 2f);
 
-                var sound = Instantiate(Saund, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), transform.rotation);
+                var sound = Instantiate(Saund, gameObject.transform.position, transform.rotation);
                 Destroy(sound, 2f);
             }            
             

@@ -90,7 +90,7 @@ public class timeYpr : MonoBehaviour {
             // Only one ring at a time: a new one spawns only if no "slowring(Clone)" exists.
             if (sost == true && !GameObject.Find("slowring(Clone)"))
             {
-                Instantiate(prefab, new Vector3(MestoRing.transform.position.x, MestoRing.transform.position.y, MestoRing.transform.position.z), Quaternion.identity);
+                Instantiate(prefab, MestoRing.transform.position, Quaternion.identity);
             }
 
             
