@@ -23,7 +23,7 @@ public class NewBehaviourScript : MonoBehaviour
             Debug.Log("ddd1");
         }
 
-        else if ((UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("esc") && pause))
+        else if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("esc") && pause)
         {
             pause = false;
             Time.timeScale = 1f;

@@ -19,7 +19,7 @@ public class Trail : BaseBehaviour
             // copies' scripts and colliders are switched off below or they would act as second
             // players and spawn copies of their own. A copy stays at the scene root: under this
             // object, every later copy would copy the earlier ones with it.
-            GameObject copy = Instantiate(gameObject) as GameObject;
+            GameObject copy = Instantiate(gameObject);
             copy.GetComponent<SpriteRenderer>().sortingOrder = 1;
             // Color takes 0..1 channels; 255 is clamped to full white, and 0.15 alpha gives the
             // faint ghost look.

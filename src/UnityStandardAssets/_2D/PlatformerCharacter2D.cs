@@ -67,7 +67,7 @@ namespace UnityStandardAssets._2D
 			// Each child overwrites keysost, so it ends true only when the last child is tagged
 			// key; with no children it keeps its old value.
 			foreach (Transform child in transform)
-				if (child.tag == ("key"))
+				if (child.tag == "key")
 				{
 					keysost = true;
 				}
