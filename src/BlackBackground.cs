@@ -5,7 +5,7 @@ public class BlackBackground : MonoBehaviour
     public GameObject[] objs;
     public bool shadow = false;
     private Color _gray = new Color(0.4f, 0.4f, 0.4f);
-    private Color _old = new Color(1, 1, 1);
+    private Color _old = Color.white;
     void Start()
     {
 

@@ -16,7 +16,7 @@ public class rotate : BaseBehaviour
         gameObject.transform.Rotate(0, 0, angle * time.deltaTime);
 
         // Keeps the object fixed at its parent's origin so the spin does not move it.
-        gameObject.transform.localPosition = new Vector3(0, 0, 0);
+        gameObject.transform.localPosition = Vector3.zero;
     }
 
 }

@@ -46,7 +46,7 @@ public class vragi : MonoBehaviour {
             }
             if (!sost)
             {
-                gameObject.transform.localScale = new Vector3(1, 1, 1);
+                gameObject.transform.localScale = Vector3.one;
                 transform.Translate(Vector2.right * timeline.deltaTime * speed);
             }
             if (DeathSost)

@@ -168,7 +168,7 @@ namespace UnityEngine
         [NonSerialized] Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition { get; set; }
-        public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
+        public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; }
 
         public Vector3 position

@@ -49,7 +49,7 @@ namespace UnityStandardAssets._2D
 			}
 			if (!sost)
 			{
-				gameObject.transform.localScale = new Vector3(1, 1, 1); 
+				gameObject.transform.localScale = Vector3.one; 
 			}
 
 
