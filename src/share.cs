@@ -20,7 +20,6 @@ public class share : MonoBehaviour {
         string shareText = "Правда не ложь?" + "\n";
         string gameLink = "Скачай игру на андроид, узнай 100 невероятных фактов!!! " + '\n' + "https://play.google.com/store/apps/details?id=com.ZalvaRexStudios.Pravda";
         string subject = "Правда не ложь";
-        string imageName = "MyPic";
       
         
         // wait for graphics to render
