@@ -10,9 +10,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the level, played through the example's input lines.
+/// What the level offers, played through the example's input lines.
 /// </summary>
-public class JobTests
+public class LevelTests
 {
     Level level = new Level();
 
